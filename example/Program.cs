@@ -20,8 +20,8 @@ level.InApp_SpecialPackValues = new List<SpecialPackValues>
     new SpecialPackValues { packName = "Starter Pack", gems = 500, bomb = 3, ProductID = "special_starter", Ref_PriceID = "gems_1300" }
 };
 level.mapPercentage = new Text();
-(AppStore.localPriceTexts["gems_250"], AppStore.localPriceValues["gems_250"]) = ("1,89 €", 1.89f);
-(AppStore.localPriceTexts["gems_600"], AppStore.localPriceValues["gems_600"]) = ("$0.01", 0.01f);
+AppStore.localPrices["gems_250"] = ("1,89 €", 1.89f);
+AppStore.localPrices["gems_600"] = ("$0.01", 0.01f);
 Add<UnityInAppsIntegration>(out GameObject storeObject);
 Add<SocialController>(out GameObject socialObject);
 GemsShopManager shop = Add<GemsShopManager>(out GameObject shopObject);

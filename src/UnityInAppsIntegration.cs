@@ -19,10 +19,7 @@ public class UnityInAppsIntegration : MonoBehaviour
         localPrices = new string[ids.Length];
         localPriceValues = new float[ids.Length];
         for (int i = 0; i < ids.Length; i++)
-        {
-            localPrices[i] = AppStore.localPriceTexts.GetValueOrDefault(ids[i], string.Empty);
-            localPriceValues[i] = AppStore.localPriceValues.GetValueOrDefault(ids[i]);
-        }
+            (localPrices[i], localPriceValues[i]) = AppStore.localPrices.GetValueOrDefault(ids[i], (string.Empty, 0f));
     }
 
     public void BuyProductID(string productID)

@@ -5,8 +5,7 @@ using System.Collections.Generic;
 
 public static class AppStore
 {
-    public static Dictionary<string, string> localPriceTexts = new Dictionary<string, string>();
-    public static Dictionary<string, float> localPriceValues = new Dictionary<string, float>();
+    public static Dictionary<string, (string text, float value)> localPrices = new Dictionary<string, (string text, float value)>();
 
     /// <summary>
     /// Returns whether the product was paid for: never, here.

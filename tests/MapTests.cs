@@ -34,13 +34,9 @@ public class MapTests
     /// </summary>
     static void Scene(params (string id, string text, float value)[] localPrices)
     {
-        AppStore.localPriceTexts.Clear();
-        AppStore.localPriceValues.Clear();
+        AppStore.localPrices.Clear();
         foreach (var (id, text, value) in localPrices)
-        {
-            AppStore.localPriceTexts[id] = text;
-            AppStore.localPriceValues[id] = value;
-        }
+            AppStore.localPrices[id] = (text, value);
         float[] prices = { 0.99f, 1.99f, 4.99f, 7.99f, 9.99f, 19.99f, 4.99f };
         Create<LevelManager>(level =>
         {

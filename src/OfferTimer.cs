@@ -21,8 +21,9 @@ public class OfferTimer : MonoBehaviour
 
     private void Update()
     {
-        // Counts down within the week, e.g. day 1 at 10:15:30 shows "Day 06:14:45:30".
-        Timertext.text = "Day 0" + (7 - dayOfChallenge) + ":" + (24 - System.DateTime.Now.Hour) + ":" + (60 - System.DateTime.Now.Minute) + ":" + (60 - System.DateTime.Now.Second);
+        // Counts down to midnight within the week, e.g. day 1 at 10:15:30 shows "Day 06:13:44:30".
+        System.TimeSpan left = System.DateTime.Today.AddDays(1) - System.DateTime.Now;
+        Timertext.text = "Day 0" + (7 - dayOfChallenge) + ":" + left.Hours + ":" + left.Minutes + ":" + left.Seconds;
     }
 
     /// <summary>

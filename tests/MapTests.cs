@@ -128,7 +128,10 @@ public class MapTests
     [Fact]
     public void OfferTimerStoresTheStartDayOnFirstRun()
     {
-        Assert.Matches(@"^Day 06:\d+:\d+:\d+$", Timer(3, 0));
+        TimeSpan left = DateTime.Today.AddDays(1) - DateTime.Now;
+        string text = Timer(3, 0);
+        Assert.Matches(@"^Day 06:\d+:\d+:\d+$", text);
+        Assert.InRange((left - TimeSpan.Parse(text.Substring(7))).TotalSeconds, 0, 2);
         Assert.Equal(DateTime.Now.DayOfYear, PlayerPrefs.GetInt("OfferStartDay"));
     }
 

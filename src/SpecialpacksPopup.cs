@@ -24,24 +24,22 @@ public class SpecialpacksPopup : MonoBehaviour
         activePack = 0;
         pack_ID = LevelManager.THIS.InApp_SpecialPackValues[activePack].unique_index;
         maxCount = LevelManager.THIS.InApp_SpecialPackValues[activePack].MaxCount;
-        productID = LevelManager.THIS.InApp_SpecialPackValues[activePack].ProductID.ToString();
-        refProductID = LevelManager.THIS.InApp_SpecialPackValues[activePack].Ref_PriceID.ToString();
+        productID = LevelManager.THIS.InApp_SpecialPackValues[activePack].ProductID;
+        refProductID = LevelManager.THIS.InApp_SpecialPackValues[activePack].Ref_PriceID;
         boosterCount.text = "x" + LevelManager.THIS.InApp_SpecialPackValues[0].bomb.ToString();
+        // Configured dollar prices serve as fallback for both the offer price and the
+        // reference price.
+        for (int i = 0; i < LevelManager.THIS.InAppIDs.Length; i++)
         {
-            // Configured dollar prices serve as fallback for both the offer price and the
-            // reference price.
-            for (int i = 0; i < LevelManager.THIS.InAppIDs.Length; i++)
+            if (LevelManager.THIS.InAppIDs[i] == productID)
             {
-                if (LevelManager.THIS.InAppIDs[i] == productID)
-                {
-                    purchaseAmount.text = "$" + LevelManager.THIS.gemsProducts[i].price.ToString();
-                    purchaseValue = LevelManager.THIS.gemsProducts[i].price;
-                }
-                if (LevelManager.THIS.InAppIDs[i] == refProductID)
-                {
-                    actualAmount.text = "$" + LevelManager.THIS.gemsProducts[i].price.ToString();
-                    strikePriceValue = LevelManager.THIS.gemsProducts[i].price;
-                }
+                purchaseAmount.text = "$" + LevelManager.THIS.gemsProducts[i].price.ToString();
+                purchaseValue = LevelManager.THIS.gemsProducts[i].price;
+            }
+            if (LevelManager.THIS.InAppIDs[i] == refProductID)
+            {
+                actualAmount.text = "$" + LevelManager.THIS.gemsProducts[i].price.ToString();
+                strikePriceValue = LevelManager.THIS.gemsProducts[i].price;
             }
         }
 
@@ -111,7 +109,7 @@ public class SpecialpacksPopup : MonoBehaviour
     /// </summary>
     void ChangeUITextInfo(int packNumber)
     {
-        packTitle.text = LevelManager.THIS.InApp_SpecialPackValues[packNumber].packName.ToString();
+        packTitle.text = LevelManager.THIS.InApp_SpecialPackValues[packNumber].packName;
         coinsCount.text = LevelManager.THIS.InApp_SpecialPackValues[packNumber].gems.ToString();
     }
 

@@ -31,13 +31,7 @@ public class OfferTimer : MonoBehaviour
     /// </summary>
     private int getDayCount(int day)
     {
-        int startDay = day;
-        int today = System.DateTime.Now.DayOfYear;
-
-        int dayCount = today - startDay;
-
-
-        return dayCount;
+        return System.DateTime.Now.DayOfYear - day;
     }
 
     private void DateUpdate()

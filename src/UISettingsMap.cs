@@ -15,7 +15,7 @@ public class UISettingsMap : MonoBehaviour
     public static UISettingsMap instance;
     public GameObject facebookButton, facebookLogoutButton, facebookButtonSettings, facebookLogoutButtonSettings;
 
-    bool clicking, clicking2;
+    bool loginClicking, logoutClicking;
 
     void Awake()
     {
@@ -54,16 +54,16 @@ public class UISettingsMap : MonoBehaviour
     /// <summary>
     /// Each click guard is cleared one second after it was set.
     /// </summary>
-    IEnumerator ResetClicking()
+    IEnumerator ResetLoginClicking()
     {
         yield return new WaitForSeconds(1f);
-        clicking = false;
+        loginClicking = false;
     }
 
-    IEnumerator ResetClicking2()
+    IEnumerator ResetLogoutClicking()
     {
         yield return new WaitForSeconds(1f);
-        clicking2 = false;
+        logoutClicking = false;
     }
 
 
@@ -72,10 +72,10 @@ public class UISettingsMap : MonoBehaviour
     /// </summary>
     public void FB_LoginClick()
     {
-        if (clicking && clicking2)
+        if (loginClicking && logoutClicking)
             return;
-        clicking = true;
-        StartCoroutine(ResetClicking());
+        loginClicking = true;
+        StartCoroutine(ResetLoginClicking());
 
         if (Application.internetReachability==NetworkReachability.NotReachable)
         {
@@ -113,10 +113,10 @@ public class UISettingsMap : MonoBehaviour
 
             MobileNativePopups.OpenAlertDialog("Facebook Logout", "Are you sure!..Want to logout from Facebook", "Logout", "Cancel", delegate
             {
-                if (clicking2)
+                if (logoutClicking)
                     return;
-                clicking2 = true;
-                StartCoroutine(ResetClicking2());
+                logoutClicking = true;
+                StartCoroutine(ResetLogoutClicking());
                 SocialController.Instance.FBLogout();
             }, delegate
             {

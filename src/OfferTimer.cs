@@ -22,7 +22,8 @@ public class OfferTimer : MonoBehaviour
     private void Update()
     {
         // Counts down to midnight within the week, e.g. day 1 at 10:15:30 shows "Day 06:13:44:30".
-        System.TimeSpan left = System.DateTime.Today.AddDays(1) - System.DateTime.Now;
+        System.DateTime now = System.DateTime.Now;
+        System.TimeSpan left = now.Date.AddDays(1) - now;
         Timertext.text = "Day 0" + (7 - dayOfChallenge) + ":" + left.Hours + ":" + left.Minutes + ":" + left.Seconds;
     }
 
